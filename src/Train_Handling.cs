@@ -36,7 +36,7 @@ public class Train_Handling : MonoBehaviour {
         slide.value -= 0.1f;
         num -= 0.5f;
         gameObject.GetComponent<SWS.splineMove>().ChangeSpeed(num);
-        if(slide.value == 0) {
+        if(slide.value < 0.05f) {
             num = 0;
             gameObject.GetComponent<SWS.splineMove>().ChangeSpeed(0);
         } 

@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using SWS;
 using UnityEngine;
 using Xunit;
 
@@ -42,4 +44,27 @@ static class Scene
         go.AddComponent<bl_MiniMapItem>();
         return go;
     }
+
+    // A body with a collider that a splineMove carries from the origin toward (x, 0, z).
+    public static splineMove Mover(float speed, float z, float x = 0)
+    {
+        GameObject go = new GameObject("mover");
+        go.transform.position = new Vector3(x, 0, 0);
+        go.AddComponent<Rigidbody>();
+        go.AddComponent<Collider>();
+        splineMove move = go.AddComponent<splineMove>();
+        move.speed = speed;
+        move.waypoints = new[] { new GameObject("waypoint").transform };
+        move.waypoints[0].position = new Vector3(x, 0, z);
+        return move;
+    }
+
+    // Plays frames until the condition holds, at most 100 s of them.
+    public static void Until(Func<bool> done)
+    {
+        for (int i = 0; i < 6000 && !done(); i++) Engine.Frame(1f / 60);
+        Assert.True(done());
+    }
+
+    public static float Z(Component c) { return c.transform.position.z; }
 }
