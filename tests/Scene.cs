@@ -67,4 +67,14 @@ static class Scene
     }
 
     public static float Z(Component c) { return c.transform.position.z; }
+
+    // Moves the object onto the zone and plays the frame in which they touch.
+    public static void Touch(Component mover, GameObject zone)
+    {
+        mover.transform.position = zone.transform.position;
+        Engine.Frame(1f / 60);
+    }
+
+    // An angle read back in 0..360, as -180..180.
+    public static float Signed(float degrees) { return degrees > 180 ? degrees - 360 : degrees; }
 }
