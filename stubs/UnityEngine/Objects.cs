@@ -10,6 +10,7 @@ namespace UnityEngine
     {
         public string name;
         internal bool destroyed;
+        public static implicit operator bool(Object obj) { return obj != null && !obj.destroyed; }
 
         public static void Destroy(Object obj)
         {
