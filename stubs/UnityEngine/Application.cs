@@ -14,7 +14,7 @@ namespace UnityEngine
         public static void Log(object message) { Console.WriteLine(message); }
     }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {

@@ -12,20 +12,12 @@ namespace UnityEngine
         internal bool destroyed;
         public static implicit operator bool(Object obj) { return obj != null && !obj.destroyed; }
 
+        // The scripts destroy components only.
         public static void Destroy(Object obj)
         {
-            Component component = obj as Component;
-            if (component != null)
-            {
-                component.destroyed = true;
-                component.gameObject.components.Remove(component);
-                return;
-            }
-            GameObject go = (GameObject)obj;
-            go.destroyed = true;
-            Engine.objects.Remove(go);
-            go.transform.parent = null;
-            foreach (Transform child in go.transform.children.ToArray()) Destroy(child.gameObject);
+            Component component = (Component)obj;
+            component.destroyed = true;
+            component.gameObject.components.Remove(component);
         }
     }
 
@@ -65,7 +57,6 @@ namespace UnityEngine
         {
             T c = new T();
             c.gameObject = this;
-            c.name = name;
             // Like a scene's serialised fields, public lists and arrays start empty rather than null.
             foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
@@ -93,7 +84,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-        public bool CompareTag(string value) { return gameObject.CompareTag(value); }
         public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
         internal virtual void Awaken() { }
     }
