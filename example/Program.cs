@@ -46,9 +46,9 @@ for (int frame = 1; frame <= 60 * 40 && !gm.LevelComplete.activeSelf; frame++)
     if (gm.Completed != done) Console.WriteLine($"tasks done: {done = gm.Completed} of {gm.Tasks}");
     if (done == 1 && speed.interactable && !pressedAgain)
     {
-        handling.Speeder();
+        for (int i = 0; i < 10; i++) handling.Speeder();
         pressedAgain = true;
-        Console.WriteLine("speed button pressed again");
+        Console.WriteLine("speed button pressed 10 times again");
     }
 }
 Console.WriteLine(gm.LevelComplete.activeSelf ? "level 8 complete" : "level 8 not complete");

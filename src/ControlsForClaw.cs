@@ -45,7 +45,8 @@ public class ControlsForClaw : MonoBehaviour {
 
     public void ClawMovement()
     {
-        if (craneArmA.value < 0.5f)
+        // The halves follow the arm only while the claw slider is centred, so they never fight it.
+        if (craneArmA.value < 0.5f && craneClaw.value == 0.5f)
         {
             // A factor of 10 makes the claw about five times faster than the arm, roughly 17% of
             // the remaining angle per frame at 60 fps.
@@ -53,7 +54,7 @@ public class ControlsForClaw : MonoBehaviour {
             CraneClawB.transform.localRotation = Quaternion.Slerp(CraneClawB.transform.localRotation, Quaternion.Euler(-30f, 0, 0), Time.deltaTime * 10f);
         }
 
-        if (craneArmA.value > 0.5f)
+        if (craneArmA.value > 0.5f && craneClaw.value == 0.5f)
         {
             CraneClawA.transform.localRotation = Quaternion.Slerp(CraneClawA.transform.localRotation, Quaternion.Euler(-20f, 0, 0), Time.deltaTime * 10f);
             CraneClawB.transform.localRotation = Quaternion.Slerp(CraneClawB.transform.localRotation, Quaternion.Euler(20f, 0, 0), Time.deltaTime * 10f);

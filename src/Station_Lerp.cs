@@ -109,7 +109,7 @@ public class Station_Lerp : MonoBehaviour {
             Arrow_4.SetActive(true);
             crane.GetComponent<Rigidbody>().isKinematic = false;
             Stair_org.SetActive(true);
-            cam_7.SetActive(false);
+            cam_3.SetActive(false);
             yield return new WaitForSeconds(0.35f);
             test_3 = false;
             test = false;
@@ -129,7 +129,8 @@ public class Station_Lerp : MonoBehaviour {
                 yield return new WaitForSeconds(0.5f);
             }
             yield return new WaitForSeconds(4.0f);
-            GameManager.Instance.TaskComplete();
+            // Copies started on later frames run on for the glide; only the first one reports.
+            if (test) GameManager.Instance.TaskComplete();
             test = false;
         }
     }    

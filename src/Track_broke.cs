@@ -70,7 +70,6 @@ public class Track_broke : MonoBehaviour {
             track_3.transform.position = Vector3.Lerp(track_3.transform.position, t1[2].position, Time.deltaTime * 5);
             track_3.transform.rotation = Quaternion.Lerp(track_3.transform.rotation, t1[2].rotation, Time.deltaTime * 5);
             track_3.transform.localScale = Vector3.Lerp(track_3.transform.localScale, t1[2].localScale, Time.deltaTime * 5);
-            GameManager.Instance.TaskComplete();
         }
     }
 
@@ -109,6 +108,7 @@ public class Track_broke : MonoBehaviour {
         gameObject.transform.DetachChildren();
         temp.tag = "Untagged";
         test_3 = true;
+        GameManager.Instance.TaskComplete();
         test_2 = false;
         claw.value = 1;
         yield return new WaitForSeconds(2f);

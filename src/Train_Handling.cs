@@ -29,15 +29,15 @@ public class Train_Handling : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Steps num back by 0.5 per press. At slider 0, num and the speed reset to 0, so the next
-    /// Speeder press sets speed 0 before climbing again.
+    /// Steps the speed back by 0.5 per press; num stays one step above it, as after Speeder. At
+    /// slider 0 the speed resets to 0 and num to 0.5, so the next Speeder press gives 0.5 again.
     /// </summary>
     public void Reduce() {
         slide.value -= 0.1f;
         num -= 0.5f;
-        gameObject.GetComponent<SWS.splineMove>().ChangeSpeed(num);
+        gameObject.GetComponent<SWS.splineMove>().ChangeSpeed(num - 0.5f);
         if(slide.value < 0.05f) {
-            num = 0;
+            num = 0.5f;
             gameObject.GetComponent<SWS.splineMove>().ChangeSpeed(0);
         } 
     }
@@ -45,15 +45,16 @@ public class Train_Handling : MonoBehaviour {
         if(col.gameObject.CompareTag("park")) {
             col.gameObject.GetComponent<MeshRenderer>().enabled = false;
             Speed_btn.gameObject.GetComponent<Button>().interactable = false;            
-            // The 6.5 second pause covers the station scene in wait(), which runs 1 + 0.1 + 5.5 =
+            // The 7 second pause covers the station scene in wait(), which runs 1 + 0.1 + 5.5 =
             // 6.6 seconds.
-            gameObject.GetComponent<SWS.splineMove>().Pause(6.5f);
+            gameObject.GetComponent<SWS.splineMove>().Pause(7f);
             col.gameObject.GetComponent<bl_MiniMapItem>().HideItem();
             StartCoroutine(wait());
            
         }
         if(col.gameObject.CompareTag("end")) {
             gameObject.GetComponent<SWS.splineMove>().ChangeSpeed(0);
+            slide.value = 0; num = 0.5f;
             col.gameObject.GetComponent<bl_MiniMapItem>().HideItem();
             Speed_btn.gameObject.GetComponent<Button>().interactable = false;          
             StartCoroutine(wait_2());
@@ -66,9 +67,10 @@ public class Train_Handling : MonoBehaviour {
         cam.SetActive(true);
         yield return new WaitForSeconds(5.5f);
         female.SetActive(false); worker.SetActive(false);
-        // After the scene the train stays at speed 0 until the player raises it with the
-        // re-enabled button.
+        // After the scene the train stays at speed 0, with the slider back at 0, until the player
+        // raises it with the re-enabled button.
         gameObject.GetComponent<SWS.splineMove>().ChangeSpeed(0);
+        slide.value = 0; num = 0.5f;
         Speed_btn.gameObject.GetComponent<Button>().interactable =true;
         cam.SetActive(false);
         GameManager.Instance.TaskComplete();

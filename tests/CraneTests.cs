@@ -31,7 +31,6 @@ public class CraneTests
         Assert.Equal(15, Pitch(c.CraneArmA), 0);
         Assert.Equal(30, Pitch(c.CraneClawA), 0);
         Assert.Equal(-30, Pitch(c.CraneClawB), 0);
-        c.Reset();
         c.craneClaw.value = 0;
         Engine.Run(2);
         Assert.Equal(-20, Pitch(c.CraneClawA), 0);
@@ -140,7 +139,7 @@ public class CraneTests
         Assert.False(gm.LevelComplete.activeSelf);
         Scene.Touch(claw, claw.track_3);
         Engine.Run(2.1f);
-        Assert.True(gm.LevelComplete.activeSelf);
+        Assert.True(gm.LevelComplete.activeSelf && gm.Completed == 1);
     }
 
     static GameObject Parent(string name, bool active, params float[] xs)
@@ -188,7 +187,7 @@ public class CraneTests
         Engine.Run(13);
         Assert.Equal(100, end.Bridge_original.transform.GetChild(0).position.x, 0);
         Assert.Equal(110, end.Bridge_original.transform.GetChild(1).position.x, 0);
-        Assert.True(end.Arrow_4.activeSelf && end.Stair_org.activeSelf && !crane.isKinematic && !end.cam_7.activeSelf);
+        Assert.True(end.Arrow_4.activeSelf && end.Stair_org.activeSelf && !crane.isKinematic && !end.cam_3.activeSelf && !end.cam_7.activeSelf);
         Scene.Touch(end, data);
         Assert.True(data.transform.parent == end.transform && !end.Arrow_4.activeSelf && gm.Completed == 3);
         Scene.Touch(end, lvl7_2);
@@ -196,7 +195,7 @@ public class CraneTests
         Engine.Run(5.4f);
         Assert.False(end.can.activeSelf || end.Map.activeSelf || end.Controls.activeSelf || gm.LevelComplete.activeSelf);
         Engine.Run(0.2f);
-        Assert.True(gm.LevelComplete.activeSelf);
+        Assert.True(gm.LevelComplete.activeSelf && gm.Completed == 5);
         Assert.True(end.Stair_org.transform.GetChild(0).position.x < 301);
     }
 }

@@ -128,6 +128,7 @@ public class SplineTests
         Assert.False(gm.Completed > 0 || button.interactable);
         Engine.Run(0.1f);
         Assert.False(train.female.activeSelf || train.worker.activeSelf || train.cam.activeSelf);
+        train.Reduce();
         Assert.True(gm.Completed == 1 && button.interactable && move.speed == 0);
         train.Speeder();
         Scene.Until(() => end.hidden);
