@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Timers;
 
 /// <summary>
-/// Crane end that carries bridge and stair pieces. After a drop, wait_3 and wait_4 glide the
+/// Crane end that carries bridge and stair pieces. After a drop, glide_bridge and glide_stair ease the
 /// matching pieces onto the target transforms collected in Start.
 /// </summary>
 public class Station_Lerp : MonoBehaviour {
@@ -16,7 +16,7 @@ public class Station_Lerp : MonoBehaviour {
     public GameObject Stair, Stair_org, Arrow_4, Cam_Rcc,cam_7;
     [Header("Canvas Data")]
     public GameObject can, Map, Controls, Rcc_cam_1;
-    bool test, test_2,test_3;
+    bool stair_dropped, test_2,bridge_dropped;
     bool flow;
     public GameObject crane;
 
@@ -41,14 +41,13 @@ public class Station_Lerp : MonoBehaviour {
         Move();        
     }
     void Move() {
-        int index = GameManager.Instance.CurrentLevel;
-        switch (index) {
+        switch (GameManager.Instance.CurrentLevel) {
             case 7:
-                StartCoroutine(wait_3());
+                StartCoroutine(glide_bridge());
                 break;
         }
-        StartCoroutine(wait_3());
-        StartCoroutine(wait_4()); 
+        StartCoroutine(glide_bridge());
+        StartCoroutine(glide_stair()); 
     }
     private void OnTriggerEnter(Collider col) {
         
@@ -74,7 +73,7 @@ public class Station_Lerp : MonoBehaviour {
             col.gameObject.GetComponent<bl_MiniMapItem>().HideItem();
             crane.GetComponent<Rigidbody>().isKinematic = true;
             gameObject.transform.DetachChildren();
-            test_3 = true;
+            bridge_dropped = true;
             cam_3.SetActive(true);
             GameManager.Instance.TaskComplete();
         }
@@ -82,15 +81,15 @@ public class Station_Lerp : MonoBehaviour {
             col.gameObject.GetComponent<bl_MiniMapItem>().HideItem();
             crane.GetComponent<Rigidbody>().isKinematic = true;
             gameObject.transform.DetachChildren();
-            test = true;
+            stair_dropped = true;
             cam_7.SetActive(true);
             GameManager.Instance.TaskComplete(); 
         }
 
     }
 
-    IEnumerator wait_3() {
-        if(test_3== true) {
+    IEnumerator glide_bridge() {
+        if(bridge_dropped== true) {
             yield return new WaitForSeconds(0.5f);
             for (int i = 0; i < Bridge_Area.transform.childCount; i++)
             {
@@ -111,12 +110,12 @@ public class Station_Lerp : MonoBehaviour {
             Stair_org.SetActive(true);
             cam_3.SetActive(false);
             yield return new WaitForSeconds(0.35f);
-            test_3 = false;
-            test = false;
+            bridge_dropped = false;
+            stair_dropped = false;
         }
     }
-    IEnumerator wait_4() {
-        if(test == true) {
+    IEnumerator glide_stair() {
+        if(stair_dropped == true) {
             yield return new WaitForSeconds(0.5f);
             can.SetActive(false);
             Map.SetActive(false);
@@ -130,8 +129,8 @@ public class Station_Lerp : MonoBehaviour {
             }
             yield return new WaitForSeconds(4.0f);
             // Copies started on later frames run on for the glide; only the first one reports.
-            if (test) GameManager.Instance.TaskComplete();
-            test = false;
+            if (stair_dropped) GameManager.Instance.TaskComplete();
+            stair_dropped = false;
         }
     }    
 }
