@@ -42,7 +42,7 @@ public class Force_Train : MonoBehaviour {
 			// After splineMove is removed, the train can no longer be driven along the spline.
 			Destroy (this.gameObject.GetComponent<splineMove> ());
 
-			StartCoroutine (wait());
+			StartCoroutine (end_scene());
 		}
 		if (col.gameObject.CompareTag ("park")) {
 			btn_2.SetActive (false);
@@ -51,8 +51,8 @@ public class Force_Train : MonoBehaviour {
 			Destroy (this.gameObject.GetComponent<splineMove> ());
 			// Both run at once. The text shows for 5 s, the task completes at 0.5 s and worker_2
 			// appears at 1.5 s.
-			StartCoroutine (wait_3 ());
-			StartCoroutine (wait_2 ());
+			StartCoroutine (show_text ());
+			StartCoroutine (park_task ());
 
 		}
 
@@ -60,7 +60,7 @@ public class Force_Train : MonoBehaviour {
 	/// <summary>
 	/// The worker appears 1 s after the end trigger. btn_2 and parked appear after 27 s.
 	/// </summary>
-	IEnumerator wait(){
+	IEnumerator end_scene(){
 		yield return new WaitForSeconds (1.0f);
 		worker.SetActive (true);
 
@@ -71,14 +71,14 @@ public class Force_Train : MonoBehaviour {
 		worker.SetActive (true);
 	}
 
-	IEnumerator wait_2(){
+	IEnumerator park_task(){
 		yield return new WaitForSeconds (0.5f);
 		GameManager.Instance.TaskComplete ();
 		yield return new WaitForSeconds (1.0f);
 
 		worker_2.SetActive (true);
 	}
-	IEnumerator wait_3(){
+	IEnumerator show_text(){
 		Text.SetActive (true);
 		yield return new WaitForSeconds (5.0f);
 		Text.SetActive (false);

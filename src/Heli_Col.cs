@@ -4,7 +4,7 @@ using UnityEngine;
 using DG.Tweening;
 public class Heli_Col : MonoBehaviour
 {
-    Collider temp;
+    Collider hook;
     [Header("Heli Data")]
     public List<Transform> Data;
     public GameObject Station;
@@ -16,7 +16,7 @@ public class Heli_Col : MonoBehaviour
     public GameObject station_test;
 
 
-    bool test;
+    bool parked;
     void Start()
     {
         // Data collects Station_Org's children as the target poses for station_test's children.
@@ -29,7 +29,7 @@ public class Heli_Col : MonoBehaviour
 
     void Update()
     {
-        // A new wait starts every frame, and it does nothing unless the park trigger has set test.
+        // A new glide starts every frame, and it does nothing unless the park trigger has set parked.
         move();
     }
     void OnTriggerEnter(Collider col)
@@ -41,20 +41,20 @@ public class Heli_Col : MonoBehaviour
             Fader.Instance.FadeIn(1f);
             StartCoroutine(fades());
             col.gameObject.transform.GetChild(0).GetComponent<bl_MiniMapItem>().HideItem();
-            temp = col;
+            hook = col;
             arrow.SetActive(false);
             // Untagging the hook keeps a later contact from completing the task again.
-            temp.tag = "Untagged";
+            hook.tag = "Untagged";
             GameManager.Instance.TaskComplete();
         }
         if (col.gameObject.CompareTag("park"))
         {
-            // temp is set by an earlier hook contact, so park is expected only after the hook.
-            temp.gameObject.transform.parent = null;
+            // hook is set by an earlier hook contact, so park is expected only after it.
+            hook.gameObject.transform.parent = null;
             col.gameObject.GetComponent<MeshRenderer>().enabled = false;
             col.gameObject.GetComponent<bl_MiniMapItem>().HideItem();
-            test = true;
-            StartCoroutine(wait());
+            parked = true;
+            StartCoroutine(glide());
         }
     }
     IEnumerator fades()
@@ -68,12 +68,12 @@ public class Heli_Col : MonoBehaviour
 
     void move()
     {
-        StartCoroutine(wait());
+        StartCoroutine(glide());
     }
 
-    IEnumerator wait()
+    IEnumerator glide()
     {
-        if (test == true)
+        if (parked == true)
         {
             yield return new WaitForSeconds(0.5f);
             for (int i = 0; i < Station_Org.transform.childCount; i++)
@@ -90,7 +90,7 @@ public class Heli_Col : MonoBehaviour
             GameManager.Instance.TaskComplete();
             Heli.SetActive(false);
         }
-        test = false;
+        parked = false;
     }
 
     IEnumerator dust()

@@ -45,11 +45,10 @@ public class Train_Handling : MonoBehaviour {
         if(col.gameObject.CompareTag("park")) {
             col.gameObject.GetComponent<MeshRenderer>().enabled = false;
             Speed_btn.gameObject.GetComponent<Button>().interactable = false;            
-            // The 7 second pause covers the station scene in wait(), which runs 1 + 0.1 + 5.5 =
-            // 6.6 seconds.
+            // The 7 second pause covers station_scene(), which runs 1 + 0.1 + 5.5 = 6.6 seconds.
             gameObject.GetComponent<SWS.splineMove>().Pause(7f);
             col.gameObject.GetComponent<bl_MiniMapItem>().HideItem();
-            StartCoroutine(wait());
+            StartCoroutine(station_scene());
            
         }
         if(col.gameObject.CompareTag("end")) {
@@ -57,10 +56,10 @@ public class Train_Handling : MonoBehaviour {
             slide.value = 0; num = 0.5f;
             col.gameObject.GetComponent<bl_MiniMapItem>().HideItem();
             Speed_btn.gameObject.GetComponent<Button>().interactable = false;          
-            StartCoroutine(wait_2());
+            StartCoroutine(end_scene());
         }
     }
-    IEnumerator wait() {
+    IEnumerator station_scene() {
         yield return new WaitForSeconds(1f);
         female.SetActive(true); worker.SetActive(true);        
         yield return new WaitForSeconds(0.1f);
@@ -75,7 +74,7 @@ public class Train_Handling : MonoBehaviour {
         cam.SetActive(false);
         GameManager.Instance.TaskComplete();
     }
-    IEnumerator wait_2() {
+    IEnumerator end_scene() {
         gameObject.GetComponent<SWS.splineMove>().Pause(10);
         yield return new WaitForSeconds(1f);
         female_2.SetActive(true); man_2.SetActive(true);        
