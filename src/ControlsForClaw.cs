@@ -27,8 +27,8 @@ public class ControlsForClaw : MonoBehaviour {
 	/// or below 0.5. The parts keep their current rotations.
 	/// </summary>
 	public void Reset(){
-		craneArmA.gameObject.GetComponent<Slider> ().value = 0.5f;
-        craneClaw.gameObject.GetComponent<Slider>().value = 0.5f;
+		craneArmA.value = 0.5f;
+        craneClaw.value = 0.5f;
     }
 
 	public void ArmMovement_1(){

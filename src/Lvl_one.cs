@@ -31,7 +31,7 @@ public class Lvl_one : MonoBehaviour {
 		yield return new WaitForSeconds (0.5f);
 		Map.SetActive (true);
 		cam.SetActive (false);
-		can.gameObject.GetComponent<GameTutorial> ().enabled = true;
+		can.GetComponent<GameTutorial> ().enabled = true;
 		Control_rcc.SetActive (true);
 	}
 }

@@ -44,7 +44,7 @@ public class Train_Handling : MonoBehaviour {
     private void OnTriggerEnter(Collider col) {
         if(col.gameObject.CompareTag("park")) {
             col.gameObject.GetComponent<MeshRenderer>().enabled = false;
-            Speed_btn.gameObject.GetComponent<Button>().interactable = false;            
+            Speed_btn.GetComponent<Button>().interactable = false;            
             // The 7 second pause covers station_scene(), which runs 1 + 0.1 + 5.5 = 6.6 seconds.
             gameObject.GetComponent<SWS.splineMove>().Pause(7f);
             col.gameObject.GetComponent<bl_MiniMapItem>().HideItem();
@@ -55,7 +55,7 @@ public class Train_Handling : MonoBehaviour {
             gameObject.GetComponent<SWS.splineMove>().ChangeSpeed(0);
             slide.value = 0; num = 0.5f;
             col.gameObject.GetComponent<bl_MiniMapItem>().HideItem();
-            Speed_btn.gameObject.GetComponent<Button>().interactable = false;          
+            Speed_btn.GetComponent<Button>().interactable = false;          
             StartCoroutine(end_scene());
         }
     }
@@ -70,7 +70,7 @@ public class Train_Handling : MonoBehaviour {
         // raises it with the re-enabled button.
         gameObject.GetComponent<SWS.splineMove>().ChangeSpeed(0);
         slide.value = 0; num = 0.5f;
-        Speed_btn.gameObject.GetComponent<Button>().interactable =true;
+        Speed_btn.GetComponent<Button>().interactable =true;
         cam.SetActive(false);
         GameManager.Instance.TaskComplete();
     }
