@@ -24,9 +24,9 @@ public class FollowCamera : MonoBehaviour
     /// target and rb are reloaded with the new Target. LateUpdate reads the Rigidbody's velocity,
     /// so the new target needs one.
     /// </summary>
-    public void ChangeTarget(GameObject Target_t)
+    public void ChangeTarget(GameObject newTarget)
     {
-        Target = Target_t;
+        Target = newTarget;
         target = Target.GetComponent<Transform>();
         rb = Target.GetComponent<Rigidbody>();
     }
